@@ -107,6 +107,7 @@ public class BaseScene : MonoBehaviour, IScene
 
     public void Invite()
     {
+        FB.API("/me/invitable_friends", HttpMethod.GET, GetInvitableFriendsCallback);
     }
 
     private void LoginThenInvite()

@@ -1,0 +1,6 @@
+namespace LOT.Core
+{
+    public interface IScene
+    {
+    }
+}
