@@ -120,13 +120,22 @@ public class BaseScene : MonoBehaviour, IScene
 
     /// <summary>
     /// Expects a JSON object whose "data" array holds objects; an entry without "id" still adds an
-    /// empty id.
+    /// empty id. An error becomes a notice; an answer without "data" invites no one.
     /// </summary>
     private void GetInvitableFriendsCallback(IResult result)
     {
         Debug.LogError("rawdata: " + result.RawResult);
+        if (result.Error != null)
+        {
+            ShowNotice(result.Error);
+            return;
+        }
         Dictionary<string, object> json =
                  Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+        if (json == null || !json.ContainsKey("data"))
+        {
+            return;
+        }
         List<object> friends = new List<object>();
         friends = (List<object>)(json["data"]);
         int _friendCount = friends.Count;

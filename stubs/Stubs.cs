@@ -207,7 +207,7 @@ namespace Facebook.Unity
     {
         public static Dictionary<string, string> Graph = new Dictionary<string, string>();
 
-        public static void API(string query, HttpMethod method, FacebookDelegate callback) => callback(new Result { RawResult = Graph[query] });
+        public static void API(string query, HttpMethod method, FacebookDelegate callback) => callback(new Result { RawResult = Graph[query], Error = (string)JToken.Parse(Graph[query]).SelectToken("error.message") });
 
         public static void AppRequest(string message, IEnumerable<string> to, object filters, object excludeIds, int? maxRecipients, string data, string title, FacebookDelegate callback)
         {
