@@ -136,8 +136,7 @@ public class BaseScene : MonoBehaviour, IScene
         {
             return;
         }
-        List<object> friends = new List<object>();
-        friends = (List<object>)(json["data"]);
+        List<object> friends = (List<object>)json["data"];
         int _friendCount = friends.Count;
 
         Debug.Log("Found friends on FB, _friendCount ... " + _friendCount);
